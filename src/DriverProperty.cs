@@ -22,7 +22,7 @@ namespace BradeVel.Drivers.LS_XGTE
 			if( Group == "guiportlan" )
 				ctl = new PortControl();
 			else if( Group == "guimachinelan" )
-				ctl = new MachineLANControl();
+				ctl = new MachineLANControl_TAG(this, DriverID);
 
 			else if( Group == "guibitdevice" )
 				ctl = new DeviceControl();
@@ -95,6 +95,14 @@ namespace BradeVel.Drivers.LS_XGTE
 			string strName = string.Format("{0}.String", this.GetType().Namespace);
 			ResourceManager resManager = new ResourceManager(strName, Assembly.GetExecutingAssembly());
 			return (object)resManager.GetString("MakerName");
+		}
+
+		//----------------------------------------------------------------------
+		// Tag Data
+		//----------------------------------------------------------------------
+		public override BradeVel.BaseClasses.EditDriver.TagData.DriverTagData NewDriverTagDataHelper()
+		{
+			return new TagData.LS_XGTE_DriverTagData(MyPlcCode, UseUnicode, this, LS_XGTESeries.Instance);
 		}
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using BradeVel.BaseClasses.EditDriver;
-using EditDriver;
 using System.Resources;
 using System.Reflection;
 using BradeVel.Drivers.LS_XGTE.TagData;

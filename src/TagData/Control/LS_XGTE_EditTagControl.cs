@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using BradeVel.BaseClasses.EditDriver.TagData;
 using BradeVel.BaseClasses.EditDriver.TagData.Control;
-using EditDriver;
+using BradeVel.BaseClasses.EditDriver;
 
 namespace BradeVel.Drivers.LS_XGTE.TagData.Control
 {

@@ -4,7 +4,6 @@ using BradeVel.BaseClasses.EditDriver;
 using BradeVel.BaseClasses.EditDriver.TagData;
 using BradeVel.BaseClasses.EditDriver.TagData.Control;
 using System.Windows.Forms;
-using BradeVel.BaseClasses.EditDriver.DUI.Control;
 
 namespace BradeVel.Drivers.LS_XGTE.TagData.Control
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Resources;
 
 using BradeVel.BaseClasses.EditDriver;
-using BradeVel.BaseClasses.UI.Form;
 using BradeVel.UI.Control;
 using BradeVel.BaseClasses.EditDriver.TagData;
 using BradeVel.BaseClasses.EditDriver.TagData.Form;

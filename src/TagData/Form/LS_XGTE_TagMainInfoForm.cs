@@ -5,7 +5,6 @@ using System.Resources;
 using BradeVel.BaseClasses.EditDriver.TagData;
 using BradeVel.BaseClasses.EditDriver.TagData.Control;
 using BradeVel.BaseClasses.EditDriver.TagData.Form;
-using EditDriver;
 using BradeVel.Drivers.LS_XGTE.TagData.Control;
  
 namespace BradeVel.Drivers.LS_XGTE.TagData.Form
