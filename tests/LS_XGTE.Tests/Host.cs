@@ -3,6 +3,9 @@ using System.Collections;
 using System.IO;
 using System.Windows.Forms;
 using BradeVel.BaseClasses.EditDriver;
+using BradeVel.BaseClasses.EditDriver.TagData;
+using BradeVel.Drivers.LS_XGTE;
+using BradeVel.Drivers.LS_XGTE.TagData;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -39,16 +42,19 @@ namespace LS_XGTE.Tests
 		/// <summary>Runs call while answer is given every modal form that opens; returns the texts they showed.</summary>
 		public static ArrayList Answer(Action call, Action<Form> answer)
 		{
-			ArrayList seen = new ArrayList();
+			ArrayList seen = new ArrayList(), busy = new ArrayList();
 			Timer timer = new Timer { Interval = 50 };
 			timer.Tick += delegate
 			{
+				// Only the newest modal form that no answer is working on: an answer may open another.
+				Form top = null;
 				foreach (Form form in new ArrayList(Application.OpenForms))
-					if (form.Modal && form.Visible)
-					{
-						seen.Add(form.GetType().Name + ":" + Texts(form));
-						answer(form);
-					}
+					if (form.Modal && form.Visible && !busy.Contains(form)) top = form;
+				if (top == null) return;
+				seen.Add(top.GetType().Name + ":" + Texts(top));
+				busy.Add(top);
+				try { answer(top); }
+				finally { busy.Remove(top); }
 			};
 			timer.Start();
 			try { call(); }
@@ -69,6 +75,37 @@ namespace LS_XGTE.Tests
 		public static ArrayList Answer(Action call, DialogResult result)
 		{
 			return Answer(call, form => form.DialogResult = result);
+		}
+
+		/// <summary>A tag file of the model in a node's tag data, as the chooser's New makes it.</summary>
+		public LS_XGTE_TagFile NewFile(DriverTagData data, ushort model, string name)
+		{
+			LS_XGTESeries.Instance.SetModel(model);
+			LS_XGTE_TagFile file = (LS_XGTE_TagFile)data.NewTagFileHelper();
+			file.DriverAPIs = Settings;
+			file.Model = model;
+			file.Name = name;
+			data.TagFiles[model] = file;
+			return file;
+		}
+
+		/// <summary>Adds a tag through the host's TagFile.AddTagInfo.</summary>
+		public static uint AddTag(LS_XGTE_TagFile file, string name, string type, string address, string scope = "")
+		{
+			TagInfo tag = file.NewTagInfoHelper();
+			tag.Name = name;
+			tag.TypeName = type;
+			tag.ScopeName = scope;
+			byte[] item;
+			file.TagStringToAddressInfo(file.Model, address, out item, type == "BOOL");
+			return file.AddTagInfo(tag, item);
+		}
+
+		public static string AddressOf(LS_XGTE_TagFile file, TagInfo tag)
+		{
+			string text;
+			file.TAGAddressInfoToString(file.Model, (byte[])file.GetAddressInfo(tag), out text, tag.Type == 1);
+			return text;
 		}
 
 		public static void Click(Control parent, string button)
