@@ -23,7 +23,7 @@ namespace BradeVel.BaseClasses.EditDriver.TagData.Control.VirtualMode
 		protected internal TabPage _TagPage = new TabPage("Tags");
 		protected internal TabPage _DataTypePage = new TabPage("Data types");
 		protected internal TabPage _ScopePage = new TabPage("Scopes");
-		protected internal TreeListView _TagView = new TreeListView { Dock = DockStyle.Fill };
+		protected internal TreeListView _TagView = new TreeListView { Name = "_TagView", Dock = DockStyle.Fill };
 		protected ColumnHeader _NameCHeaderInTag = new ColumnHeader { Text = "Name", Width = 140 };
 		protected ColumnHeader _DataTypeCHeaderInTag = new ColumnHeader { Text = "Type", Width = 80 };
 		private readonly TreeListView _DataTypeView = new TreeListView { Dock = DockStyle.Fill };
