@@ -19,7 +19,7 @@ namespace BradeVel.BaseClasses.EditDriver.TagData.Control.VirtualMode
 
 	public class TagListViewControl : UserControl
 	{
-		protected internal TabControl _TagListViewTab = new TabControl { Dock = DockStyle.Fill };
+		protected internal TabControl _TagListViewTab = new TabControl { Name = "_TagListViewTab", Dock = DockStyle.Fill };
 		protected internal TabPage _TagPage = new TabPage("Tags");
 		protected internal TabPage _DataTypePage = new TabPage("Data types");
 		protected internal TabPage _ScopePage = new TabPage("Scopes");

@@ -46,15 +46,19 @@ namespace LS_XGTE.Tests
 			Timer timer = new Timer { Interval = 50 };
 			timer.Tick += delegate
 			{
-				// Only the newest modal form that no answer is working on: an answer may open another.
+				// The newest modal form that no answer works on: an answer may open another.
 				Form top = null;
 				foreach (Form form in new ArrayList(Application.OpenForms))
 					if (form.Modal && form.Visible && !busy.Contains(form)) top = form;
 				if (top == null) return;
 				seen.Add(top.GetType().Name + ":" + Texts(top));
 				busy.Add(top);
-				try { answer(top); }
-				finally { busy.Remove(top); }
+				// Posted: Mono does not tick a timer again while its Tick handler runs.
+				top.BeginInvoke((Action)delegate
+				{
+					try { answer(top); }
+					finally { busy.Remove(top); }
+				});
 			};
 			timer.Start();
 			try { call(); }
