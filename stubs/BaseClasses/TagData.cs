@@ -227,13 +227,9 @@ namespace BradeVel.BaseClasses.EditDriver.TagData
 		public enum DataKind { Tag }
 
 		public uint FatalError;
-		public readonly string Path;
 		private readonly Hashtable _Lists = new Hashtable();
 
-		public ImportLog(WorkKind kind, string path)
-		{
-			Path = path;
-		}
+		public ImportLog(WorkKind kind, string path) { }
 
 		public LogList this[DataKind kind]
 		{

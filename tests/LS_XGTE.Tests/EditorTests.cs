@@ -10,17 +10,8 @@ using Xunit;
 
 namespace LS_XGTE.Tests
 {
-	public class EditorTests
+	public class EditorTests : XecTagFileTest
 	{
-		private readonly Host _Host = new Host();
-		private readonly LS_XGTE_TagFile _File;
-		private readonly DriverTagData _Data;
-
-		public EditorTests()
-		{
-			_Data = _Host.Driver.NewDriverTagDataHelper();
-			_File = _Host.NewFile(_Data, 0x183, "Plant");
-		}
 
 		/// <summary>The editor as the chooser's Edit makes it, shown without blocking.</summary>
 		private LS_XGTE_TagMainInfoForm Editor(UsingTagInfomation usage = null)

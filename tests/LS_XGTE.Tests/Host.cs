@@ -117,4 +117,18 @@ namespace LS_XGTE.Tests
 			Find<Button>(parent, button).PerformClick();
 		}
 	}
+
+	/// <summary>A test on an XEC tag file (slot 1) of a fresh project.</summary>
+	public abstract class XecTagFileTest
+	{
+		protected readonly Host _Host = new Host();
+		protected readonly DriverTagData _Data;
+		protected readonly LS_XGTE_TagFile _File;
+
+		protected XecTagFileTest()
+		{
+			_Data = _Host.Driver.NewDriverTagDataHelper();
+			_File = _Host.NewFile(_Data, 0x183, "Plant");
+		}
+	}
 }

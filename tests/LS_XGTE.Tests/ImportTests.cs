@@ -10,18 +10,9 @@ using Xunit;
 
 namespace LS_XGTE.Tests
 {
-	public class ImportTests
+	public class ImportTests : XecTagFileTest
 	{
 		private const string Header = "h1\nh2\nh3\nh4\nh5\nh6\nh7\n";
-		private readonly Host _Host = new Host();
-		private readonly LS_XGTE_TagFile _File;
-		private readonly DriverTagData _Data;
-
-		public ImportTests()
-		{
-			_Data = _Host.Driver.NewDriverTagDataHelper();
-			_File = _Host.NewFile(_Data, 0x183, "Plant");
-		}
 
 		private string Csv(string text)
 		{
