@@ -242,7 +242,7 @@ namespace BradeVel.BaseClasses.EditDriver.TagData
 
 		public void AddLogWithResource(DataKind kind, LogList.LogKind logKind, string name, string resourceName)
 		{
-			this[kind].Entries.Add(string.Format("{0}: {1} {2}", logKind, name, TagDef.GetString(resourceName)));
+			this[kind].Entries.Add(string.Format("{0}: {1}: {2}", logKind, name, TagDef.GetString(resourceName)));
 		}
 	}
 }
