@@ -261,17 +261,8 @@ namespace BradeVel.BaseClasses.EditDriver
 			AddRow("", rdTCP, 6);
 		}
 
-		public enMode TcpMode
-		{
-			get { return rdTCP.Checked ? enMode.Use : enMode.NotUse; }
-			set { rdTCP.Checked = value == enMode.Use; }
-		}
-
-		public enMode UdpMode
-		{
-			get { return rdUDP.Checked ? enMode.Use : enMode.NotUse; }
-			set { rdUDP.Checked = value == enMode.Use; }
-		}
+		public enMode TcpMode { set { rdTCP.Checked = value == enMode.Use; } }
+		public enMode UdpMode { set { rdUDP.Checked = value == enMode.Use; } }
 	}
 
 	/// <summary>The host's device page: an area and an address.</summary>
