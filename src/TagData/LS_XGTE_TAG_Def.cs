@@ -74,8 +74,8 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
 			
 			if (!IsUseUnicodeString)
 			{
-				// Rejects characters from 0x80 to 0xFF when Unicode names are not allowed.
-				reg = new Regex(@"[\x80-\xFF]");	//不允許使用 unicode 字元集
+				// Rejects every character above 0x7F when Unicode names are not allowed.
+				reg = new Regex(@"[^\x00-\x7F]");	//不允許使用 unicode 字元集
 				m = reg.Match(strName);
 				if (m.Success)
 				{

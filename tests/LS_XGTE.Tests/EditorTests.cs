@@ -197,6 +197,7 @@ namespace LS_XGTE.Tests
 			Assert.False(LS_XGTE_TAG_Def.IsValidIECNames("a-b", 255, tag, false));
 			Assert.False(LS_XGTE_TAG_Def.IsValidIECNames(new string('a', 256), 255, tag, false));
 			Assert.False(LS_XGTE_TAG_Def.IsValidIECNames("a\u00e9", 255, tag, false));
+			Assert.False(LS_XGTE_TAG_Def.IsValidIECNames("a\u4e00", 255, tag, false));
 			Assert.True(LS_XGTE_TAG_Def.IsValidIECNames("a\u00e9", 255, tag, true));
 			Assert.True(LS_XGTE_TAG_Def.IsValidIECNames("", 255, LS_XGTE_TAG_Def.TagNameTypes.NAME_SCOPE, false));
 			Assert.True(LS_XGTE_TAG_Def.IsValidIECNames("Arr[0,9]-x", 255, LS_XGTE_TAG_Def.TagNameTypes.NAME_DATATYPE, false));
