@@ -68,22 +68,30 @@ namespace LS_XGTE.Tests
 			}
 		}
 
+		/// <summary>Edits the named tag: returns the device and number shown, sets the number when given, then OK.</summary>
+		private static string Edit(Form editor, string name, string number)
+		{
+			Host.Find<ListView>(editor, "_TagView").Items.Cast<ListViewItem>().Single(i => i.Text == name).Selected = true;
+			string shown = null;
+			Host.Answer(() => Host.Click(editor, "_EditButton"), form =>
+			{
+				shown = Host.Find<ComboBox>(form, "_DevNameList").Text + "|" + Host.Find<TextBox>(form, "_AddressTxt").Text;
+				if (number != null) Host.Find<TextBox>(form, "_AddressTxt").Text = number;
+				Host.Click(form, "_OKButton");
+			});
+			return shown;
+		}
+
 		[Fact]
-		public void J8_EditShowsTheAddressAndReplacesTheTag()
+		public void J8_EditShowsTheAddressAndReplacesTheTag_ATypeOutsideTheListKeepsIt()
 		{
 			Host.AddTag(_File, "Lamp", "BOOL", "%QX7");
+			Host.AddTag(_File, "Clock", "TIME", "%MW5");
 			using (Form editor = Editor())
 			{
-				Host.Find<ListView>(editor, "_TagView").Items.Cast<ListViewItem>().Single(i => i.Text == "Lamp").Selected = true;
-				string shown = null;
-				Host.Answer(() => Host.Click(editor, "_EditButton"), form =>
-				{
-					shown = Host.Find<ComboBox>(form, "_DevNameList").Text + "|" + Host.Find<TextBox>(form, "_AddressTxt").Text;
-					Host.Find<TextBox>(form, "_AddressTxt").Text = "8";
-					Host.Click(form, "_OKButton");
-				});
-				Assert.Equal("%QX|7", shown);
-				Assert.Equal(new[] { new[] { "Lamp", "BOOL", "%QX8", "" } }, Rows(editor));
+				Assert.Equal("%QX|7", Edit(editor, "Lamp", "8"));
+				Assert.Equal("%MW|5", Edit(editor, "Clock", null));
+				Assert.Equal(new[] { new[] { "Clock", "TIME", "%MW5", "" }, new[] { "Lamp", "BOOL", "%QX8", "" } }, Rows(editor));
 			}
 		}
 

@@ -198,11 +198,13 @@ namespace BradeVel.Drivers.LS_XGTE.TagData.Control
             _CommentTxt.Text = _OldTagInfo.Comment;
             
             // A type not in the list is added and the fields are locked, so the stored address
-            // stays exactly as it is.
+            // stays exactly as it is. Selecting the type refills the device list, so the stored
+            // device is chosen again.
             if (!_DataTypeList.Items.Contains(_OldTagInfo.TypeName))
             {
                 _DataTypeList.Items.Add(_OldTagInfo.TypeName);
                 _DataTypeList.SelectedItem = _OldTagInfo.TypeName;
+                _DevNameList.Text = (string)_DevTable[(int)deviceIndex];
                 _DataTypeList.Enabled = false;
                 _DevNameList.Enabled = false;
                 _AddressTxt.Enabled = false;
