@@ -22,7 +22,7 @@ namespace BradeVel.Drivers.LS_XGTE
 		/// </summary>
 		public override void ControlInitialize(string strGroup, UInt16 usModel, string strAddress)
 		{
-			ComboBox CombotType = (ComboBox)this.ControlGet("ComboDeviceType");
+			ComboBox ComboType = (ComboBox)this.ControlGet("ComboDeviceType");
 
 			// Models 0 and 2 get letter-named areas. Every other model value gets the %-prefixed
 			// names.
@@ -33,7 +33,7 @@ namespace BradeVel.Drivers.LS_XGTE
 				{
 					case "guidsystemdevice":
 						{
-							CombotType.Items.Add("D");
+							ComboType.Items.Add("D");
 							m_Tbl[0] = "D";
 							break;
 						}
@@ -41,32 +41,32 @@ namespace BradeVel.Drivers.LS_XGTE
 						{
 							SetSeparator(".");
 
-							CombotType.Items.Add("P");
+							ComboType.Items.Add("P");
 							// Keys are boxed Int32 literals, so a lookup with a boxed UInt16 or
 							// byte of the same value finds nothing. The combo order is not the
 							// code order, so a combo index is not a code.
 							m_Tbl[0x80] = "P";
-							CombotType.Items.Add("M");
+							ComboType.Items.Add("M");
 							m_Tbl[0x82] = "M";
-							CombotType.Items.Add("K");
+							ComboType.Items.Add("K");
 							m_Tbl[0x83] = "K";
-							CombotType.Items.Add("L");
+							ComboType.Items.Add("L");
 							m_Tbl[0x84] = "L";
-							CombotType.Items.Add("F");
+							ComboType.Items.Add("F");
 							m_Tbl[0x85] = "F";
-							CombotType.Items.Add("T");
+							ComboType.Items.Add("T");
 							// In the bit group T and C use 0xE0/0xE1; in the word group they use
 							// 0x60/0x61.
 							m_Tbl[0xE0] = "T";
-							CombotType.Items.Add("C");
+							ComboType.Items.Add("C");
 							m_Tbl[0xE1] = "C";
-							CombotType.Items.Add("D");
+							ComboType.Items.Add("D");
 							m_Tbl[0x0] = "D";
-							CombotType.Items.Add("U");
+							ComboType.Items.Add("U");
 							m_Tbl[0x2] = "U";
-							CombotType.Items.Add("R");
+							ComboType.Items.Add("R");
 							m_Tbl[0x1] = "R";
-							CombotType.Items.Add("ZR");
+							ComboType.Items.Add("ZR");
 							m_Tbl[0x3] = "ZR";
 							break;
 
@@ -75,31 +75,31 @@ namespace BradeVel.Drivers.LS_XGTE
 						{
 							SetSeparator(".");
 
-							CombotType.Items.Add("P");
+							ComboType.Items.Add("P");
 							m_Tbl[0x80] = "P";
-							CombotType.Items.Add("M");
+							ComboType.Items.Add("M");
 							m_Tbl[0x82] = "M";
-							CombotType.Items.Add("K");
+							ComboType.Items.Add("K");
 							m_Tbl[0x83] = "K";
-							CombotType.Items.Add("L");
+							ComboType.Items.Add("L");
 							m_Tbl[0x84] = "L";
-							CombotType.Items.Add("F");
+							ComboType.Items.Add("F");
 							m_Tbl[0x85] = "F";
-							CombotType.Items.Add("T");
+							ComboType.Items.Add("T");
 							m_Tbl[0x60] = "T";
-							CombotType.Items.Add("C");
+							ComboType.Items.Add("C");
 							m_Tbl[0x61] = "C";
-							CombotType.Items.Add("D");
+							ComboType.Items.Add("D");
 							m_Tbl[0x0] = "D";
-							CombotType.Items.Add("U");
+							ComboType.Items.Add("U");
 							m_Tbl[0x2] = "U";
-							CombotType.Items.Add("Z");
+							ComboType.Items.Add("Z");
 							m_Tbl[0x63] = "Z";
-							CombotType.Items.Add("N");
+							ComboType.Items.Add("N");
 							m_Tbl[0x64] = "N";
-							CombotType.Items.Add("R");
+							ComboType.Items.Add("R");
 							m_Tbl[0x1] = "R";
-							CombotType.Items.Add("ZR");
+							ComboType.Items.Add("ZR");
 							m_Tbl[0x3] = "ZR";
 							break;
 						}
@@ -111,7 +111,7 @@ namespace BradeVel.Drivers.LS_XGTE
 				{
 					case "guidsystemdevice":
 						{
-							CombotType.Items.Add("%MW");
+							ComboType.Items.Add("%MW");
 							m_Tbl[0x0] = "%MW";							
 							break;
 						}
@@ -119,27 +119,27 @@ namespace BradeVel.Drivers.LS_XGTE
 						{
 							SetSeparator(".");
 
-							CombotType.Items.Add("%IX");
+							ComboType.Items.Add("%IX");
 							m_Tbl[0x80] = "%IX";
-							CombotType.Items.Add("%QX");
+							ComboType.Items.Add("%QX");
 							m_Tbl[0x81] = "%QX";
-							CombotType.Items.Add("%MX");
+							ComboType.Items.Add("%MX");
 							m_Tbl[0x0] = "%MX";
-							CombotType.Items.Add("%WX");
+							ComboType.Items.Add("%WX");
 							m_Tbl[0x3] = "%WX";
-							CombotType.Items.Add("%FX");
+							ComboType.Items.Add("%FX");
 							m_Tbl[0x4] = "%FX";
-							CombotType.Items.Add("%KX");
+							ComboType.Items.Add("%KX");
 							m_Tbl[0x5] = "%KX";
-							CombotType.Items.Add("%LX");
+							ComboType.Items.Add("%LX");
 							m_Tbl[0x6] = "%LX";
-							CombotType.Items.Add("%RX");
+							ComboType.Items.Add("%RX");
 							m_Tbl[0x2] = "%RX";
-							CombotType.Items.Add("%AX");
+							ComboType.Items.Add("%AX");
 							m_Tbl[0x1] = "%AX";
-							CombotType.Items.Add("%UX");
+							ComboType.Items.Add("%UX");
 							m_Tbl[0x82] = "%UX";
-							CombotType.Items.Add("%NX");
+							ComboType.Items.Add("%NX");
 							m_Tbl[0x7] = "%NX";
 							break;
 						}
@@ -147,27 +147,27 @@ namespace BradeVel.Drivers.LS_XGTE
 						{
 							SetSeparator(".");
 
-							CombotType.Items.Add("%IW");
+							ComboType.Items.Add("%IW");
 							m_Tbl[0x80] = "%IW";
-							CombotType.Items.Add("%QW");
+							ComboType.Items.Add("%QW");
 							m_Tbl[0x81] = "%QW";
-							CombotType.Items.Add("%MW");
+							ComboType.Items.Add("%MW");
 							m_Tbl[0x0] = "%MW";
-							CombotType.Items.Add("%WW");
+							ComboType.Items.Add("%WW");
 							m_Tbl[0x3] = "%WW";
-							CombotType.Items.Add("%FW");
+							ComboType.Items.Add("%FW");
 							m_Tbl[0x4] = "%FW";
-							CombotType.Items.Add("%KW");
+							ComboType.Items.Add("%KW");
 							m_Tbl[0x5] = "%KW";
-							CombotType.Items.Add("%LW");
+							ComboType.Items.Add("%LW");
 							m_Tbl[0x6] = "%LW";
-							CombotType.Items.Add("%RW");
+							ComboType.Items.Add("%RW");
 							m_Tbl[0x2] = "%RW";
-							CombotType.Items.Add("%AW");
+							ComboType.Items.Add("%AW");
 							m_Tbl[0x1] = "%AW";
-							CombotType.Items.Add("%UW");
+							ComboType.Items.Add("%UW");
 							m_Tbl[0x82] = "%UW";
-							CombotType.Items.Add("%NW");
+							ComboType.Items.Add("%NW");
 							m_Tbl[0x7] = "%NW";
 							break;
 						}

@@ -73,16 +73,16 @@ namespace BradeVel.Drivers.LS_XGTE
         public bool GetDeviceInfo(TagDataType.TypeGroup Group, Hashtable DevTable, out string[] aDeviceNames)
         {
             aDeviceNames = null;
-            DeviceInformation Interface;
+            DeviceInformation deviceInformation;
             // Only XGI_XGR and XEC have area tables. XGK, XBM_XBC and any unnamed value return
             // false, with aDeviceNames left null and DevTable left unchanged.
             switch (_Series)
             {
                 case PLC_SERIES.LS_XGTE_SERIES_XGI_XGR:
-                    Interface = new LS_XGTE_XGI_XGR();
+                    deviceInformation = new LS_XGTE_XGI_XGR();
                     break;
                 case PLC_SERIES.LS_XGTE_SERIES_XEC:
-                    Interface = new LS_XGTE_XEC();
+                    deviceInformation = new LS_XGTE_XEC();
                     break;
                 case PLC_SERIES.LS_XGTE_SERIES_XBM_XBC:
                 default:
@@ -90,7 +90,7 @@ namespace BradeVel.Drivers.LS_XGTE
             }
             // The helper fills DevTable and aDeviceNames for the requested data size. Both helpers
             // always return true.
-            return Interface.GetDeviceInfo(Group, DevTable, out aDeviceNames);
+            return deviceInformation.GetDeviceInfo(Group, DevTable, out aDeviceNames);
         }
 
         #region Internal Class

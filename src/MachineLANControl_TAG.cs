@@ -450,11 +450,11 @@ namespace BradeVel.Drivers.LS_XGTE
             // Only the low 4 bits are compared, so the slot number and the 0x80 flag are ignored.
             if ((TagDataModel & 0x000f) != (SelectedTypeModel & 0x000f))
             {
-		        string MyNameSpace = string.Format("{0}.String", this.GetType().Namespace);
-                ResourceManager Local_MachineLan_rm = new ResourceManager(MyNameSpace, Assembly.GetExecutingAssembly());
-                string strWarning = Local_MachineLan_rm.GetString("PLCTypeCollisionWarning");
+		        string strBaseName = string.Format("{0}.String", this.GetType().Namespace);
+                ResourceManager resManager = new ResourceManager(strBaseName, Assembly.GetExecutingAssembly());
+                string strWarning = resManager.GetString("PLCTypeCollisionWarning");
 
-                MessageBox.Show(FindForm(), strWarning, Local_MachineLan_rm.GetString("Title")
+                MessageBox.Show(FindForm(), strWarning, resManager.GetString("Title")
                     , MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 return false;

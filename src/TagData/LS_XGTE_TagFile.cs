@@ -14,10 +14,10 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
     {
         #region LS_XGTE personly data
 
-        public static string[] PreDefinedStuctureNames = { "STRING" };
+        public static string[] PreDefinedStructureNames = { "STRING" };
 
         /// <summary>
-        /// Parallel to PreDefinedStuctureNames: entry i holds the members of structure i, here a
+        /// Parallel to PreDefinedStructureNames: entry i holds the members of structure i, here a
         /// single length in bytes.
         /// </summary>
         public string[][] PreDefinedStructureMembers = { new string[] { "32" } };
@@ -41,14 +41,14 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
         #region LS_XGTE personly methods
         public void SetDefaultPreDefinedDataTypes()
         {
-            for (int i = 0; i < PreDefinedStuctureNames.Length; i++)
+            for (int i = 0; i < PreDefinedStructureNames.Length; i++)
             {
                 TagDataType TagDataType = null;
                 TagDataType = NewTagDataTypeHelper();
-                ((BaseNameTagData)TagDataType).Name = PreDefinedStuctureNames[i];
+                ((BaseNameTagData)TagDataType).Name = PreDefinedStructureNames[i];
                 // Names starting with STRING become string types; DataSize is in bits, so "32"
                 // gives 32 * 8 = 256.
-                if ((PreDefinedStuctureNames[i].Length >= 6) && (PreDefinedStuctureNames[i].Substring(0, 6).Equals("STRING")))
+                if ((PreDefinedStructureNames[i].Length >= 6) && (PreDefinedStructureNames[i].Substring(0, 6).Equals("STRING")))
                 {
                     TagDataType.Type = (uint)TagDataType.TypeID.String;
                     TagDataType.DataSize = (uint.Parse(PreDefinedStructureMembers[i][0]) * 8);
@@ -290,9 +290,9 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
 
             // Uses the tag's Type directly, unlike GetAddressControl's base-type lookup by name.
             bool IsBit = (tagInfo.Type == (uint)TagDataType.TypeID.Bit);
-            string DeviceAdress = string.Empty;
-            if (TAGAddressInfoToString(Model, DeviceItem, out DeviceAdress, IsBit) != 0) return (null);
-            return DeviceAdress;
+            string DeviceAddress = string.Empty;
+            if (TAGAddressInfoToString(Model, DeviceItem, out DeviceAddress, IsBit) != 0) return (null);
+            return DeviceAddress;
         }
 
         public override uint IsValidScopeInfo(ScopeInfo info, bool OverWrite)
@@ -484,14 +484,14 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
 
         private byte[] GetDeviceItem(TagInfo tagInfo, ArrayList DataTypeList, ArrayList AddrInfoList)
         {
-            string DeviceAdress = GetAddressInfo(tagInfo, AddrInfoList) as string;
-            if (DeviceAdress == null) return null;
+            string DeviceAddress = GetAddressInfo(tagInfo, AddrInfoList) as string;
+            if (DeviceAddress == null) return null;
             byte[] DeviceItem = new byte[GetAddressInfoSize()];
 
             // Struct members and tags are converted as bit addresses only when their base type is
             // Bit.
             bool IsBit = (GetBaseTypeID(tagInfo.TypeName, DataTypeList) == (int)TagDataType.TypeID.Bit);
-            if (TagStringToAddressInfo(Model, DeviceAdress, out DeviceItem, IsBit) != 0) return null;
+            if (TagStringToAddressInfo(Model, DeviceAddress, out DeviceItem, IsBit) != 0) return null;
             return DeviceItem;
         }
         #endregion

@@ -145,7 +145,7 @@ namespace BradeVel.Drivers.LS_XGTE.TagData.Control
         /// </summary>
         protected override uint IsValidateAdditionalItem(TagInfo tagInfo, object addressInfo)
         {
-            if (GetDeviveItem() == null)
+            if (GetDeviceItem() == null)
             {
                 _AddressTxt.SelectAll();
                 _AddressTxt.Focus();
@@ -162,7 +162,7 @@ namespace BradeVel.Drivers.LS_XGTE.TagData.Control
         }
         public override object GetAddressInfo(TagInfo Info)
         {
-            return GetDeviveItem();
+            return GetDeviceItem();
         }
         protected override void UpdateAdditionalInfo()
         {
@@ -224,7 +224,7 @@ namespace BradeVel.Drivers.LS_XGTE.TagData.Control
             uint addScadaData = base.AddTag(tagInfo, addressInfo);
             return addScadaData;
 		}
-        private byte[] GetDeviveItem()
+        private byte[] GetDeviceItem()
         {
             LS_XGTE_TagFile LS_XGTETagFile = _TagFile as LS_XGTE_TagFile;
             if (LS_XGTETagFile == null)
@@ -253,13 +253,13 @@ namespace BradeVel.Drivers.LS_XGTE.TagData.Control
         {
             _DevNameList.Items.Clear();
             _DevTable.Clear();
-            string [] _devNames = null;
+            string [] devNames = null;
 
             // When the series has no devices for the group, the list stays empty and no item is
             // selected.
-            if( m_iLS_XGTESeries.GetDeviceInfo(Group, _DevTable, out _devNames ) )
+            if( m_iLS_XGTESeries.GetDeviceInfo(Group, _DevTable, out devNames ) )
             {
-                _DevNameList.Items.AddRange(_devNames);
+                _DevNameList.Items.AddRange(devNames);
                 _DevNameList.SelectedIndex = 0;
             }
         }
@@ -300,8 +300,8 @@ namespace BradeVel.Drivers.LS_XGTE.TagData.Control
             LS_XGTE_TagFile LS_XGTETagFile = _TagFile as LS_XGTE_TagFile;
             if (LS_XGTETagFile != null)
             {
-                uint _temp = LS_XGTETagFile.GetBaseTypeID(dataTypeName, LS_XGTETagFile.DataTypes);
-                switch (_temp)
+                uint baseTypeID = LS_XGTETagFile.GetBaseTypeID(dataTypeName, LS_XGTETagFile.DataTypes);
+                switch (baseTypeID)
                 {
                     case (uint)TagDataType.TypeID.eBlock:
                         Group = TagDataType.TypeGroup.eBlock;
@@ -310,9 +310,9 @@ namespace BradeVel.Drivers.LS_XGTE.TagData.Control
                         Group = TagDataType.TypeGroup.eWord;
                         break;
                     default:
-                        if (_TagFile.IsBaseDataType(_temp))
+                        if (_TagFile.IsBaseDataType(baseTypeID))
                         {
-                            Group = TagDataType.GetDataTypeGroup((TagDataType.TypeID)_temp);
+                            Group = TagDataType.GetDataTypeGroup((TagDataType.TypeID)baseTypeID);
                         }
                         break;
                 }
