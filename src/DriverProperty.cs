@@ -39,7 +39,7 @@ namespace BradeVel.Drivers.LS_XGTE
 			(ctl as DriverControl).DriverAPIs = DriverAPIs(DriverID);
 			(ctl as DriverControl).Group = Group;
 
-			return ctl as IDriverControl;
+			return ctl;
 		}
 
 		//----------------------------------------------------------------------
@@ -84,7 +84,7 @@ namespace BradeVel.Drivers.LS_XGTE
 			// absent.
 			string strName = string.Format("{0}.String", this.GetType().Namespace);
 			ResourceManager resManager = new ResourceManager(strName, Assembly.GetExecutingAssembly());
-			return (object)resManager.GetString("Name");
+			return resManager.GetString("Name");
 		}
 
 		//----------------------------------------------------------------------
@@ -94,7 +94,7 @@ namespace BradeVel.Drivers.LS_XGTE
 		{
 			string strName = string.Format("{0}.String", this.GetType().Namespace);
 			ResourceManager resManager = new ResourceManager(strName, Assembly.GetExecutingAssembly());
-			return (object)resManager.GetString("MakerName");
+			return resManager.GetString("MakerName");
 		}
 
 		//----------------------------------------------------------------------

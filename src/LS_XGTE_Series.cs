@@ -59,16 +59,14 @@ namespace BradeVel.Drivers.LS_XGTE
             // Only the low four bits select the series, so 0x12 becomes 2 (XBM_XBC). Values 4 to
             // 15 survive the mask but have no named member, and GetDeviceInfo treats them as
             // unsupported.
-            usModel &= 15;
-            _Series = (PLC_SERIES)(ushort)(usModel & 15);
+            _Series = (PLC_SERIES)(usModel & 15);
             return (this);
         }
         public ushort GetModel()
         {
             // Returns only the masked series number. Any upper bits passed to SetModel are not
             // kept.
-            ushort usModel = (ushort)_Series;
-            return (usModel);
+            return (ushort)_Series;
         }
         public bool GetDeviceInfo(TagDataType.TypeGroup Group, Hashtable DevTable, out string[] aDeviceNames)
         {

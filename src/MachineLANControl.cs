@@ -296,7 +296,7 @@ namespace BradeVel.Drivers.LS_XGTE
 
 		public override uint DoDataExchange(bool bSave)
 		{
-			DDX_Text(bSave, (Control)ipControl, string.Format("[node],{0}", "ipaddress"));
+			DDX_Text(bSave, ipControl, string.Format("[node],{0}", "ipaddress"));
 			// All four radios share the key "[node],model", each with its own code from "0000" to
 			// "0003"; adding a series means a new radio, a new code and a line here.
 			DDX_Radio(bSave, rdXGK, string.Format("[node],{0}", "model"), "0000");

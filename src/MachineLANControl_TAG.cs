@@ -246,8 +246,7 @@ namespace BradeVel.Drivers.LS_XGTE
 
             for (ushort i = 0x1; i <= LS_XGTE_LABEL_FILE_COUNT_MAX; i++)
             {
-                ushort wBase = (ushort)(i << 8);
-                newTagModel = (ushort)(wBase
+                newTagModel = (ushort)((i << 8)
                                + thisModel
                                + LS_XGTE_TAG_SUPPORT_MASK);
                 if (_SelectTagControl.ContainsModel(newTagModel) == false)

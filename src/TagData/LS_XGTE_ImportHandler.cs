@@ -135,22 +135,18 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
 					// LS XGT 只有 Tags，並沒有 DataType
 					if (TagInfo.TypeName != "DataType")
 					{
-						// Only the buffer size is used; TagStringToAddressInfo replaces this array
-						// through its out parameter.
-						byte[] AddrInfo = new byte[_TagFile.GetAddressInfoSize()];
+						byte[] AddrInfo;
 						// A base type ID of 1 marks a bit tag, and the address is then parsed as a
 						// bit address.
 						Boolean IsBitAddress = _TagFile.GetBaseTypeID(TagInfo.TypeName, _TagFile.DataTypes) == 1;
-						uint ret;
-						string Address;
-						Address = rd.ItemArray[_AddressIndex].ToString();
-						ret = _TagFile.TagStringToAddressInfo(_TagFile.Model, Address, out AddrInfo, IsBitAddress);
+						string Address = rd.ItemArray[_AddressIndex].ToString();
+						uint ret = _TagFile.TagStringToAddressInfo(_TagFile.Model, Address, out AddrInfo, IsBitAddress);
 
 						// A tag is rejected if its address fails to parse or does not match the
 						// tag's device; such a tag adds nothing to any list.
 						if (ret != 0 || !_TagFile.IsMatchDeviceName(TagInfo, AddrInfo))
 						{
-							_importLog.AddLogWithResource(BradeVel.BaseClasses.EditDriver.TagData.ImportLog.DataKind.Tag, LogList.LogKind.ERROR, TagInfo.Name, "MSG_ERROR_INVALID_ADDRESS");
+							_importLog.AddLogWithResource(ImportLog.DataKind.Tag, LogList.LogKind.ERROR, TagInfo.Name, "MSG_ERROR_INVALID_ADDRESS");
 							_importLog[ImportLog.DataKind.Tag].ErrorCount++;
 							continue;
 						}
@@ -190,8 +186,7 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
 			// Hashtable order is not insertion order, so ScopeList order need not follow the CSV.
 			foreach (DictionaryEntry Entry in ScopeTable)
 			{
-				ScopeInfo item = (ScopeInfo)Entry.Value;
-				ScopeList.Add(item);
+				ScopeList.Add(Entry.Value);
 			}
 			
 			return _importLog;

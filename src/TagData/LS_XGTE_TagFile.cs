@@ -43,9 +43,8 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
         {
             for (int i = 0; i < PreDefinedStructureNames.Length; i++)
             {
-                TagDataType TagDataType = null;
-                TagDataType = NewTagDataTypeHelper();
-                ((BaseNameTagData)TagDataType).Name = PreDefinedStructureNames[i];
+                TagDataType TagDataType = NewTagDataTypeHelper();
+                TagDataType.Name = PreDefinedStructureNames[i];
                 // Names starting with STRING become string types; DataSize is in bits, so "32"
                 // gives 32 * 8 = 256.
                 if ((PreDefinedStructureNames[i].Length >= 6) && (PreDefinedStructureNames[i].Substring(0, 6).Equals("STRING")))
@@ -93,7 +92,7 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
         }
         public override uint IsValidAddressInfo(TagInfo info, object addrInfo, bool OverWrite)
         {
-            string sDeviceTag = string.Empty;
+            string sDeviceTag;
             byte[] DeviceItem = addrInfo as byte[];
             // An address is accepted when it converts in either bit or word form; 0 means success
             // and uint.MaxValue means failure.
@@ -116,10 +115,7 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
 
         public override int SaveAddressInfo(object Info, ref byte[] Buffer, int StartPos)
         {
-            // This 8-byte allocation is replaced at once by Info, so exactly Info's bytes are
-            // written.
-            byte[] AddrInfo = new byte[GetAddressInfoSize()];
-            AddrInfo = (byte[])Info;
+            byte[] AddrInfo = (byte[])Info;
             return BaseTagData.SetBuffer(ref Buffer, StartPos, AddrInfo);
         }
 
@@ -148,7 +144,7 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
             // Returns null when Info1 is past the end, so a tag marked uint.MaxValue gives null.
             if ((AddressInfo == null) || (AddressInfo.Count == 0) || (AddressInfo.Count <= tag.Info1)) return null;
 
-            return (byte[])AddressInfo[(int)tag.Info1];
+            return AddressInfo[(int)tag.Info1];
         }
         protected override object GetAddressInfo(TagInfo tag, ArrayList AddrInfoList)
         {
@@ -290,7 +286,7 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
 
             // Uses the tag's Type directly, unlike GetAddressControl's base-type lookup by name.
             bool IsBit = (tagInfo.Type == (uint)TagDataType.TypeID.Bit);
-            string DeviceAddress = string.Empty;
+            string DeviceAddress;
             if (TAGAddressInfoToString(Model, DeviceItem, out DeviceAddress, IsBit) != 0) return (null);
             return DeviceAddress;
         }
@@ -356,7 +352,7 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
         {
             string sAddressInfo = addressInfo as string;
             if (sAddressInfo == null) return false;
-            byte[] DeviceItem = new byte[GetAddressInfoSize()];
+            byte[] DeviceItem;
 
             // The string is tried as a bit address first and then as a word address; it is
             // rejected only if both fail.
@@ -477,16 +473,14 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
         /// </summary>
         public uint GetBaseTypeID(string TypeName, ArrayList DataTypeList)
         {
-            uint Type = (uint)TagDataType.GetBaseDataTypeID(TypeName,true);
-
-            return Type;
+            return (uint)TagDataType.GetBaseDataTypeID(TypeName,true);
         }
 
         private byte[] GetDeviceItem(TagInfo tagInfo, ArrayList DataTypeList, ArrayList AddrInfoList)
         {
             string DeviceAddress = GetAddressInfo(tagInfo, AddrInfoList) as string;
             if (DeviceAddress == null) return null;
-            byte[] DeviceItem = new byte[GetAddressInfoSize()];
+            byte[] DeviceItem;
 
             // Struct members and tags are converted as bit addresses only when their base type is
             // Bit.

@@ -179,7 +179,7 @@ namespace BradeVel.Drivers.LS_XGTE.TagData.Control
             // be looked up in _DevTable.
             DeviceNameInitialize(_TagFile.Model, group);
                         
-            ushort deviceIndex = (ushort)((buff[3] << (int)0x8) + buff[2]);
+            ushort deviceIndex = (ushort)((buff[3] << 8) + buff[2]);
 
             _DevNameList.Text = (string)_DevTable[(int)deviceIndex];
 
@@ -190,7 +190,6 @@ namespace BradeVel.Drivers.LS_XGTE.TagData.Control
 			{
 				return;
 			}
-            int _fix = addressText.LastIndexOf(_DevNameList.Text);
 			
 			// The address string starts with the device name, and the device name prefix is cut
 			// off to leave only the numeric part for the text box.
@@ -215,14 +214,12 @@ namespace BradeVel.Drivers.LS_XGTE.TagData.Control
         /// </summary>
         protected override uint AddTag(TagInfo tagInfo, object addressInfo)
         {
-            uint returnCode = uint.MaxValue;
             if (tagInfo == null || addressInfo == null)
             {
-                return returnCode;
+                return uint.MaxValue;
             }
 
-            uint addScadaData = base.AddTag(tagInfo, addressInfo);
-            return addScadaData;
+            return base.AddTag(tagInfo, addressInfo);
 		}
         private byte[] GetDeviceItem()
         {
@@ -232,15 +229,11 @@ namespace BradeVel.Drivers.LS_XGTE.TagData.Control
                 return null;
             }
             byte [] newAddressInfo;
-            // The size is taken from the tag file, but the parse call below replaces this array
-            // through its out parameter.
-            newAddressInfo = new byte[_TagFile.GetAddressInfoSize()];
 
             // Bit types are parsed with bit conversion, so the same address text encodes
             // differently than it does for word types.
             bool bBitConvert = (LS_XGTETagFile.GetBaseTypeID(_DataTypeList.Text, LS_XGTETagFile.DataTypes) == (uint)TagDataType.TypeID.eBit);
-            string address;
-            address = GetDeviceAddress();
+            string address = GetDeviceAddress();
         
             if (LS_XGTETagFile.TagStringToAddressInfo(_TagFile.Model, address, out newAddressInfo, bBitConvert) != (uint)RETURN_CODE.SUCCESS)
             {  
@@ -267,7 +260,7 @@ namespace BradeVel.Drivers.LS_XGTE.TagData.Control
         private string GetDeviceAddress()
         {
            
-            string Address = (string)_DevNameList.Text;
+            string Address = _DevNameList.Text;
             Address += _AddressTxt.Text;
             return Address;
         }
@@ -276,19 +269,12 @@ namespace BradeVel.Drivers.LS_XGTE.TagData.Control
 
         private void DevNameListSelectedIndexChanged(object sender, EventArgs e)
         {
-            string tmp = _DevNameList.Text;
         }
 
         private void DataTypeListSelectedIndexChanged(object sender, EventArgs e)
         {
             TagDataType.TypeGroup Group = GetGroupType(_DataTypeList.Text.ToUpper());
             DeviceNameInitialize(_TagFile.Model, Group);
-            LS_XGTE_TagFile LS_XGTETagFile = _TagFile as LS_XGTE_TagFile;
-            if (LS_XGTETagFile != null)
-            {
-                uint dataType = LS_XGTETagFile.GetBaseTypeID(_DataTypeList.Text, LS_XGTETagFile.DataTypes);
-
-            }
         }
         /// <summary>
         /// Types that are not recognized fall back to the word group. User-defined types are

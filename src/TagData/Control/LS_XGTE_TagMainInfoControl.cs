@@ -124,7 +124,7 @@ namespace BradeVel.Drivers.LS_XGTE.TagData.Control
 			LS_XGTE_TagFile lstagfile = (LS_XGTE_TagFile)_TagFile;
 			// Type 1 marks a bit tag, matching the bit flag used when parsing on import.
 			Boolean IsBitAddress = tagInfo.Type == 1;
-			string strAddressInfoTag = string.Empty;
+			string strAddressInfoTag;
 			// Returns null on a conversion failure, so the view shows no address rather than
 			// failing.
 			if (lstagfile.TAGAddressInfoToString(_TagFile.Model, AddrInfoByte, out strAddressInfoTag, IsBitAddress) !=0) //#19770-99 
@@ -165,8 +165,7 @@ namespace BradeVel.Drivers.LS_XGTE.TagData.Control
 			{
 				foreach (TreeListViewItem tagViewTag in tagViewTags)
 				{
-					TreeListViewItem tagItem = tagViewTag;
-					TreeListViewItem scopeItem = tagItem.Parent;
+					TreeListViewItem scopeItem = tagViewTag.Parent;
 					string scopeName = string.Empty;
 
 					// When scopes are supported, a selected row with no parent is a scope node
