@@ -62,7 +62,7 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
 			// Open must succeed before GetAnalyzeData, which reads the table and the column
 			// indexes set here; any nonzero return leaves them unset.
 			int err = ImportCSVFile(_filepath, out _GlobalTagTable);
-			if (err != 0)
+			if (err != RETURN_CODE.SUCCESS)
 				return err;
 
 			// CSV 欄位是否有Title
@@ -91,11 +91,11 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
 				}
 				else
 				{
-					return -1;
+					return RETURN_CODE.ERROR;
 				}
 			}
 
-			return 0;
+			return RETURN_CODE.SUCCESS;
 		}
 		
 		/// <summary>
@@ -136,9 +136,8 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
 					if (TagInfo.TypeName != "DataType")
 					{
 						byte[] AddrInfo;
-						// A base type ID of 1 marks a bit tag, and the address is then parsed as a
-						// bit address.
-						Boolean IsBitAddress = _TagFile.GetBaseTypeID(TagInfo.TypeName, _TagFile.DataTypes) == 1;
+						// A tag of the Bit base type has its address parsed as a bit address.
+						Boolean IsBitAddress = _TagFile.GetBaseTypeID(TagInfo.TypeName, _TagFile.DataTypes) == (uint)TagDataType.TypeID.Bit;
 						string Address = rd.ItemArray[_AddressIndex].ToString();
 						uint ret = _TagFile.TagStringToAddressInfo(_TagFile.Model, Address, out AddrInfo, IsBitAddress);
 
@@ -206,14 +205,14 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
 				// This only ensures 3 lines, yet the header is read from line index 7, so a 3 to 7
 				// line file throws and is caught as -1.
 				if (lines.Length < 3)
-					return -1;
+					return RETURN_CODE.ERROR;
 
 				// 前 7 行為檔頭，由 8 行開始為VARIABLE
 				// 第8行是欄位
 				string[] columns = (lines[7]).Split(',');
 				// A header with fewer than 3 or more than 64 fields is rejected.
 				if (columns.Length < 3 || columns.Length > 64)
-					return -1;
+					return RETURN_CODE.ERROR;
 				
 				foreach (string Column in columns)
 					table.Columns.Add(Column.Replace("\"",string.Empty));
@@ -247,9 +246,9 @@ namespace BradeVel.Drivers.LS_XGTE.TagData
 			}
 			catch
 			{
-				return -1;
+				return RETURN_CODE.ERROR;
 			}
-			return 0;
+			return RETURN_CODE.SUCCESS;
 		}
 		#endregion
 	}

@@ -122,8 +122,8 @@ namespace BradeVel.Drivers.LS_XGTE.TagData.Control
 			if(addressInfo == null) return null;
 			byte[] AddrInfoByte = (byte[])addressInfo;
 			LS_XGTE_TagFile lstagfile = (LS_XGTE_TagFile)_TagFile;
-			// Type 1 marks a bit tag, matching the bit flag used when parsing on import.
-			Boolean IsBitAddress = tagInfo.Type == 1;
+			// A Bit tag is shown in bit form, matching the bit flag used when parsing on import.
+			Boolean IsBitAddress = tagInfo.Type == (uint)TagDataType.TypeID.Bit;
 			string strAddressInfoTag;
 			// Returns null on a conversion failure, so the view shows no address rather than
 			// failing.
