@@ -50,7 +50,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J8_AddATagWithItsDeviceAddress()
+		public void AddATagWithItsDeviceAddress()
 		{
 			using (Form editor = Editor())
 			{
@@ -83,7 +83,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J8_EditShowsTheAddressAndReplacesTheTag_ATypeOutsideTheListKeepsIt()
+		public void EditShowsTheAddressAndReplacesTheTag_ATypeOutsideTheListKeepsIt()
 		{
 			Host.AddTag(_File, "Lamp", "BOOL", "%QX7");
 			Host.AddTag(_File, "Clock", "TIME", "%MW5");
@@ -96,7 +96,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J8_AnUnparsableAddressIsRefused()
+		public void AnUnparsableAddressIsRefused()
 		{
 			using (Form editor = Editor())
 			{
@@ -107,7 +107,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J8_ABadOrRepeatedNameIsRefused()
+		public void ABadOrRepeatedNameIsRefused()
 		{
 			Host.AddTag(_File, "Speed", "WORD", "%MW1");
 			using (Form editor = Editor())
@@ -119,7 +119,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J8_DeleteAsksAgainForUsedTags_YesToAllCoversTheRest()
+		public void DeleteAsksAgainForUsedTags_YesToAllCoversTheRest()
 		{
 			Host.AddTag(_File, "A", "WORD", "%MW1");
 			Host.AddTag(_File, "B", "WORD", "%MW2");
@@ -142,7 +142,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J8_OnlyTheTagPageHasWorkingButtons()
+		public void OnlyTheTagPageHasWorkingButtons()
 		{
 			using (Form editor = Editor())
 			{
@@ -154,7 +154,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J8_ABadTagFileNameKeepsTheEditorOpen()
+		public void ABadTagFileNameKeepsTheEditorOpen()
 		{
 			using (Form editor = Editor())
 			{

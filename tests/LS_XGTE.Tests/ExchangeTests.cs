@@ -32,7 +32,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J10_XmlExportAndImportKeepTheAddresses()
+		public void XmlExportAndImportKeepTheAddresses()
 		{
 			string path = Path.Combine(_Host.Folder, "tags.xml");
 			_Source.ExportXml(path);
@@ -42,7 +42,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J10_XmlTagsWithoutAFittingAddressAreNotImported()
+		public void XmlTagsWithoutAFittingAddressAreNotImported()
 		{
 			string path = Path.Combine(_Host.Folder, "tags.xml");
 			File.WriteAllText(path, "<TagData><Tag Name='A' Type='WORD' Scope=''><Address>%MW1</Address></Tag>" +
@@ -53,7 +53,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J11_PastedTagsKeepTheirAddresses_TheSourceStaysAsItWas()
+		public void PastedTagsKeepTheirAddresses_TheSourceStaysAsItWas()
 		{
 			string[] before = Tags(_Source);
 			uint[] indexes = _Source.AllTags.Cast<TagInfo>().Select(t => t.Info1).ToArray();

@@ -40,7 +40,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J9_ImportFromTheEditorBringsTagsScopesAndAddresses()
+		public void ImportFromTheEditorBringsTagsScopesAndAddresses()
 		{
 			string path = Csv(Header + "Scope,Variable,Address,DataType,Initial,Retain,Comment\n" +
 				"VAR_GLOBAL,Motor,%MX10,BOOL,,,\"motor on\"\nVAR_GLOBAL,Speed,%MW100,WORD,,,speed\nLine\\Main,Pos,%MD4,DINT,,,position\n");
@@ -67,14 +67,14 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J9_WithoutTitlesTheColumnsAreReadByPosition()
+		public void WithoutTitlesTheColumnsAreReadByPosition()
 		{
 			Import(Csv(Header + "a,b,c,d,e,f,g\n1,Global,Temp,%MW7,INT,0,warm\n"));
 			Assert.Equal(new[] { "Global/Temp=%MW7 warm" }, Tags());
 		}
 
 		[Fact]
-		public void J9_ARowWithABadAddressIsLoggedAndSkipped()
+		public void ARowWithABadAddressIsLoggedAndSkipped()
 		{
 			string[] log = Import(Csv(Header + "Scope,Variable,Address,DataType,Initial,Retain,Comment\n" +
 				",Good,%MW1,WORD,,,\n,Wrong,%MW5,BOOL,,,\n,Junk,Q12,WORD,,,\n"));
@@ -83,7 +83,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J9_AShortFileOrAThinHeaderIsRefused()
+		public void AShortFileOrAThinHeaderIsRefused()
 		{
 			foreach (string text in new[] { "h1\nh2\nh3\nh4\nh5\n", Header + "Scope,Variable\n,A,%MW1\n" })
 			{
@@ -94,7 +94,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J9_ArraysDotsAndBackslashesAreRewritten()
+		public void ArraysDotsAndBackslashesAreRewritten()
 		{
 			Import(Csv(Header + "Scope,Variable,Address,DataType,Initial,Retain,Comment\n" +
 				"P\\Q,Arr[1,2],%MW1,WORD,,,\nP\\Q,Bits[3],%MW2,WORD,,,\nP\\Q,St.a,%MW3,WORD,,,\n"));

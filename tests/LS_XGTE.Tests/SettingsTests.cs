@@ -9,7 +9,7 @@ namespace LS_XGTE.Tests
 	public class SettingsTests
 	{
 		[Fact]
-		public void J1_DriverNameAndMakerComeFromTheStringResources()
+		public void DriverNameAndMakerComeFromTheStringResources()
 		{
 			Host host = new Host();
 			Assert.Equal("XGT Ethernet", host.Driver.GetPropertyName(1));
@@ -17,7 +17,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J2_NewGuiMakesThePageOfEachGroupWithItsApisAndGroup()
+		public void NewGuiMakesThePageOfEachGroupWithItsApisAndGroup()
 		{
 			Host host = new Host();
 			Assert.IsType<PortControl>(host.Driver.NewGUI(1, "guiportlan"));
@@ -33,7 +33,7 @@ namespace LS_XGTE.Tests
 		}
 	
 		[Fact]
-		public void J3_PortValuesSaveAndLoad_AndAnOutOfRangeValueLeavesTheStoredOne()
+		public void PortValuesSaveAndLoad_AndAnOutOfRangeValueLeavesTheStoredOne()
 		{
 			Host host = new Host();
 			PortControl page = host.Page<PortControl>("guiportlan");
@@ -57,7 +57,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J4_SeriesAndAddressRoundTrip()
+		public void SeriesAndAddressRoundTrip()
 		{
 			Host host = new Host();
 			MachineLANControl_TAG page = host.Page<MachineLANControl_TAG>("guimachinelan");
@@ -72,7 +72,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J4_ABadModelGivesXgk_WhichTurnsTagUseOff()
+		public void ABadModelGivesXgk_WhichTurnsTagUseOff()
 		{
 			Host host = new Host();
 			host.Settings["[node],model"] = "abc";
@@ -87,7 +87,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J4_DefaultRestoresTheDefaults()
+		public void DefaultRestoresTheDefaults()
 		{
 			Host host = new Host();
 			host.Settings["[node],ipaddress"] = "1.2.3.4";
@@ -100,7 +100,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J5_SummariesShowTheStoredSettings()
+		public void SummariesShowTheStoredSettings()
 		{
 			Host host = new Host();
 			host.Settings["[node],ipaddress"] = "1.2.3.4";
@@ -122,7 +122,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J6_PercentAreasForATagModel_SaveTheDriversCode()
+		public void PercentAreasForATagModel_SaveTheDriversCode()
 		{
 			Host host = new Host();
 			BradeVel.Drivers.LS_XGTE.DeviceControl page = Device(host, "guibitdevice", 0x183);
@@ -136,7 +136,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J6_LetterAreasOfTheWordGroupForModel0()
+		public void LetterAreasOfTheWordGroupForModel0()
 		{
 			Host host = new Host();
 			BradeVel.Drivers.LS_XGTE.DeviceControl page = Device(host, "guiworddevice", 0);
@@ -148,7 +148,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J6_AnAddressThatIsNoNumberIsRefused()
+		public void AnAddressThatIsNoNumberIsRefused()
 		{
 			Host host = new Host();
 			BradeVel.Drivers.LS_XGTE.DeviceControl page = Device(host, "guidsystemdevice", 3);

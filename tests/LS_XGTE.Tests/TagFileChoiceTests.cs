@@ -20,7 +20,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J7_NewTakesTheFirstFreeSlotAndName_SaveAndReloadChooseTheFile()
+		public void NewTakesTheFirstFreeSlotAndName_SaveAndReloadChooseTheFile()
 		{
 			Host host = new Host();
 			LS_XGTE_SelectTagControl chooser;
@@ -44,7 +44,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J7_SaveWithTagUseOnAndNoFileIsRefused()
+		public void SaveWithTagUseOnAndNoFileIsRefused()
 		{
 			Host host = new Host();
 			LS_XGTE_SelectTagControl chooser;
@@ -60,7 +60,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J7_EditOpensTheEditorOnlyForTheChosenSeries()
+		public void EditOpensTheEditorOnlyForTheChosenSeries()
 		{
 			Host host = new Host();
 			LS_XGTE_SelectTagControl chooser;
@@ -75,7 +75,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J7_AllSlotsTakenGivesThePlainSeries()
+		public void AllSlotsTakenGivesThePlainSeries()
 		{
 			Host host = new Host();
 			DriverTagData data = host.Driver.NewDriverTagDataHelper();
@@ -88,7 +88,7 @@ namespace LS_XGTE.Tests
 		}
 
 		[Fact]
-		public void J12_UsageReturnsNotSaveAndMarksTheUsedTagsInTheEditor()
+		public void UsageReturnsNotSaveAndMarksTheUsedTagsInTheEditor()
 		{
 			Host host = new Host();
 			DriverTagData data = host.Driver.NewDriverTagDataHelper();
